@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Facebook.Unity;
+
+public class BHButtonFacebook : MonoBehaviour
+{
+    /// <summary>
+    /// True shows the button only while logged in; false shows it only while logged out.
+    /// </summary>
+    public bool showIfLogged;
+
+    public GameObject button;
+
+    void OnEnable()
+    {
+
+        if (button == null)
+        {
+            button = this.gameObject;
+        }
+
+        BHManageNetwork.OnLoginEvent += Login;
+        BHManageNetwork.OnLogoutEvent += LogOut;
+        // Sync once on enable, because login events raised while this was disabled were never
+        // received.
+        SwitchButton();
+
+    }
+
+    void OnDisable()
+    {
+        BHManageNetwork.OnLoginEvent -= Login;
+        BHManageNetwork.OnLogoutEvent -= LogOut;
+    }
+
+    void SwitchButton( )
+    {
+        if (FB.IsLoggedIn)
+        {
+            button.SetActive(showIfLogged);
+        }
+        else
+        {
+            button.SetActive(!showIfLogged);
+        }
+    }
+
+    void Login()
+    {
+        SwitchButton();
+    }
+
+    void LogOut()
+    {
+        SwitchButton();
+    }
+}
