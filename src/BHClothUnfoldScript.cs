@@ -12,7 +12,7 @@ public class BHClothUnfoldScript : MonoBehaviour {
 	}
 
 	void UnfurlCloth(){
-
+		startNow = true;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -5,7 +5,7 @@ public class BHCreditsAlign : MonoBehaviour {
 	public Transform[] children;
 	// Use this for initialization
 	void Start () {
-		Vector3 panelpos = transform.position;
+		Vector3 panelpos = transform.localPosition;
 		Vector3[] childrenPos = new Vector3[4];
 		float aspectRatio = (float)Screen.height/(float)Screen.width;
 		// For example, 2160x1080 gives 2.0 and uses this band, while 1280x800 gives 1.6 and uses

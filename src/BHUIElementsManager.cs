@@ -44,6 +44,8 @@ public class BHUIElementsManager : MonoBehaviour {
 
 	public void EnableElements(float tweentime)
 	{
+		// origScale holds only the tweened elements, in their order, so it has its own index.
+		int scaleIndex = 0;
 		for (int i = 0; i < elements.Length; i++) {
 
 			if (elements [i].name == "LaunchBallHolder" ||
@@ -53,7 +55,7 @@ public class BHUIElementsManager : MonoBehaviour {
 				// These elements reappear 0.5 seconds later instead of tweening.
 				StartCoroutine (ShowAfterTime (elements [i]));
 			} else {
-				ElementsPopUpTween (elements [i], origScale [i], tweentime, 0.2f);
+				ElementsPopUpTween (elements [i], origScale [scaleIndex++], tweentime, 0.2f);
 			}
 
 		} 

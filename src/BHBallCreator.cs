@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BHBallCreator : MonoBehaviour
+{
+    public float lineY;
+    public float targetYAddAmount;
+    public float targetPosMinAmount;
+}

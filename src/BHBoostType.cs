@@ -1,0 +1,5 @@
+public enum BHBoostType
+{
+    ExtraBallBoost,
+    ColorBallBoost
+}

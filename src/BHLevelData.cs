@@ -1,0 +1,5 @@
+public class BHLevelData
+{
+    // The number of moves the current level allows.
+    public static int LimitAmount;
+}

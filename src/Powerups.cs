@@ -1,0 +1,8 @@
+public enum Powerups
+{
+    NONE,
+    GROW,
+    WATER,
+    FIRE,
+    TRIPLE
+}
