@@ -21,7 +21,7 @@ namespace UnityEngine.SceneManagement
         // A scene that is not loaded is not valid, and equals no loaded one.
         public static Scene GetSceneByName(string name) { return new Scene(name == Host.activeScene ? name : ""); }
 
-        // The scene replaces the current one at the end of this frame.
+        // The scene replaces the current one at the start of the next frame.
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Host.LoadSceneAsync(sceneName); }
     }
 }
