@@ -71,7 +71,7 @@ public static class Program
         var type = typeof(BHManageMenu).Assembly.GetType(path[0]) ?? typeof(Host).Assembly.GetTypes().FirstOrDefault(t => t.Name == path[0]);
         if (objectName != "static")
         {
-            target = Find(objectName).GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == path[0]);
+            target = Find(objectName).GetComponents<Component>().FirstOrDefault(c => Is(c.GetType(), path[0]));
             type = target?.GetType();
         }
         if (type == null) throw new ArgumentException("no " + path[0] + " on " + objectName);
@@ -95,6 +95,11 @@ public static class Program
         if (args.Length == 0) Console.WriteLine("= " + Text(Value(target, type, name)));
         else if (field != null) field.SetValue(target, Convert(parts[1], field.FieldType));
         else property.SetValue(target, Convert(parts[1], property.PropertyType));
+    }
+
+    static bool Is(Type type, string name)
+    {
+        return type != null && (type.Name == name || Is(type.BaseType, name));
     }
 
     static object Value(object target, Type type, string name)

@@ -151,7 +151,9 @@ public static class Scenes
         Common(hud);
         Make("PlayButton", hud, true, typeof(RectTransform), typeof(Button)).AddComponent<BHButtonAnimation>();
         Picture("Title", hud).gameObject.AddComponent<BHTitleEffect>();
-        Picture("Cloth", hud).gameObject.AddComponent<BHClothUnfoldScript>();
+        var cloth = Picture("Cloth", hud);
+        cloth.fillAmount = 0f;
+        cloth.gameObject.AddComponent<BHClothUnfoldScript>();
         Make("MoveSample").AddComponent<MoveSample>();
         Make("RotateSample").AddComponent<RotateSample>();
         Make("SampleInfo").AddComponent<SampleInfo>();

@@ -8,7 +8,8 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = new Color(1, 1, 1, 1);
-        public float fillAmount = 1f;
+        float fill = 1f;
+        public float fillAmount { get { return fill; } set { fill = value < 0 ? 0 : value > 1 ? 1 : value; } }
     }
 
     public class Button : Behaviour
