@@ -101,7 +101,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args)
         {
             if (methodName == "putExtra") state[(string)args[0]] = args[1];
-            else state[methodName] = args[0];
+            else state[methodName.StartsWith("set") ? methodName.Substring(3).ToLowerInvariant() : methodName] = args[0];
             return (T)(object)this;
         }
 
