@@ -61,14 +61,15 @@ public static class Program
     }
 
     // What a button's onClick does: a public method, or a field or property set to the value. The
-    // object "static" stands for a class's static members; a path may pass through fields and
+    // object "static" stands for the static members of a game class or an engine class of
+    // UnityEngine itself (not its plug-ins); a path may pass through fields and
     // list indexes; several arguments are split by '|'.
     static void Call(string objectName, string call)
     {
         var parts = call.Split(' ', 2);
         var path = parts[0].Split('.');
         object target = null;
-        var type = typeof(BHManageMenu).Assembly.GetType(path[0]) ?? typeof(Host).Assembly.GetTypes().FirstOrDefault(t => t.Name == path[0]);
+        var type = typeof(BHManageMenu).Assembly.GetType(path[0]) ?? typeof(Host).Assembly.GetType("UnityEngine." + path[0]);
         if (objectName != "static")
         {
             target = Find(objectName).GetComponents<Component>().FirstOrDefault(c => Is(c.GetType(), path[0]));
