@@ -90,12 +90,16 @@ public static class Program
             if (method.ReturnType != typeof(void)) Console.WriteLine("= " + Text(result));
             return;
         }
+        if (args.Length == 0)
+        {
+            Console.WriteLine("= " + Text(Value(target, type, name)));
+            return;
+        }
         var field = type.GetField(name);
         var property = type.GetProperty(name);
-        if (field == null && property == null) throw new ArgumentException(type.Name + " has no member " + name + " taking " + args.Length + " argument(s)");
-        if (args.Length == 0) Console.WriteLine("= " + Text(Value(target, type, name)));
-        else if (field != null) field.SetValue(target, Convert(parts[1], field.FieldType));
-        else property.SetValue(target, Convert(parts[1], property.PropertyType));
+        if (field != null) field.SetValue(target, Convert(parts[1], field.FieldType));
+        else if (property != null) property.SetValue(target, Convert(parts[1], property.PropertyType));
+        else throw new ArgumentException(type.Name + " has no member " + name);
     }
 
     static bool Is(Type type, string name)
