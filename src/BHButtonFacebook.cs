@@ -11,7 +11,7 @@ public class BHButtonFacebook : MonoBehaviour
 
     public GameObject button;
 
-    void OnEnable()
+    void Awake()
     {
 
         if (button == null)
@@ -21,13 +21,13 @@ public class BHButtonFacebook : MonoBehaviour
 
         BHManageNetwork.OnLoginEvent += Login;
         BHManageNetwork.OnLogoutEvent += LogOut;
-        // Sync once on enable, because login events raised while this was disabled were never
-        // received.
+        // Sync once at start; later logins and logouts reach it through the events, even while
+        // the button it hides is this object itself.
         SwitchButton();
 
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         BHManageNetwork.OnLoginEvent -= Login;
         BHManageNetwork.OnLogoutEvent -= LogOut;

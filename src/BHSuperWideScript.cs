@@ -40,8 +40,9 @@ public class BHSuperWideScript : MonoBehaviour {
 
 		//check platform aspect ratio
 		float platform = (float)Screen.height / (float)Screen.width;
-		// Rounding to two decimals lets the exact comparisons below match, e.g. 2436x1125 gives
-		// 2.1653, which rounds to 2.17.
+		// Rounding to two decimals lets the comparisons below match, e.g. 2436x1125 gives 2.1653,
+		// which rounds to 2.17. A ratio between two layouts takes the taller one's, and one past
+		// 2.17, such as 2400x1080, takes the 2.17 layout.
 		platform = (float)System.Math.Round(platform, 2);
 
 		// Ratios under 2, such as 1920x1080 at 1.78, use the scene's own layout and only set the
@@ -81,7 +82,7 @@ public class BHSuperWideScript : MonoBehaviour {
 			BHMainGameScript.Instance.topBorder = 6.6f;
 			BHMainGameScript.Instance.lowerLineAngle = -3f;
 		}
-		else if(platform == 2.06f)  //16:8.1
+		else if(platform <= 2.06f)  //16:8.1
 		{
 			cameraSize = 7.88f;
 			charYAdd = 0.8f;
@@ -97,7 +98,7 @@ public class BHSuperWideScript : MonoBehaviour {
 			BHMainGameScript.Instance.topBorder = 6.8f;
 			BHMainGameScript.Instance.lowerLineAngle = -3f;
 		}
-		else if(platform == 2.17f)  //17:8 iPhone X
+		else  //17:8 iPhone X
 		{
 
 			cameraSize = 8.28f;
@@ -153,7 +154,7 @@ public class BHSuperWideScript : MonoBehaviour {
 		boxPos.x -= buttonsXAdd;
 		treasureBox.GetComponent<RectTransform> ().anchoredPosition = boxPos;
 
-		for (int i = 0; i < lampPosts.Length; i++) {
+		for (int i = 0; i < lamps.Length; i++) {
 			Vector3 pos = lamps [i].GetComponent<RectTransform> ().anchoredPosition;
 			pos.x += buttonsXAdd;
 			lamps [i].GetComponent<RectTransform> ().anchoredPosition = pos;

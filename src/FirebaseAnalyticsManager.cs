@@ -35,7 +35,7 @@ public class FirebaseAnalyticsManager : MonoBehaviour
         FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventSelectContent,
                        new Parameter(FirebaseAnalytics.ParameterTransactionId, transid),
                        new Parameter(FirebaseAnalytics.ParameterItemName, productName),
-                       new Parameter(FirebaseAnalytics.ParameterCurrency, currencyValue));
+                       new Parameter(FirebaseAnalytics.ParameterValue, currencyValue));
     }
 
     public void TestLogEvent()

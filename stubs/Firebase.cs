@@ -17,7 +17,7 @@ namespace Firebase.Analytics
     {
         public const string EventJoinGroup = "join_group", EventSelectContent = "select_content";
         public const string ParameterGroupId = "group_id", ParameterTransactionId = "transaction_id";
-        public const string ParameterItemName = "item_name", ParameterCurrency = "currency";
+        public const string ParameterItemName = "item_name", ParameterValue = "value";
 
         public static void LogEvent(string name, string parameterName, string parameterValue)
         {

@@ -20,7 +20,7 @@ public class PurchaseTests
             Assert.Equal(gems, PlayerPrefs.GetInt("Gems"));
         }
         Assert.Equal(3, Play.Count("Analytics event select_content: transaction_id=T"));
-        Assert.True(Play.Logged("item_name=150 Coins, currency=2.99"));
+        Assert.True(Play.Logged("item_name=150 Coins, value=2.99"));
     }
 
     [Fact]

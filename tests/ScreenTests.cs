@@ -8,6 +8,7 @@ public class ScreenTests
     [InlineData(1080, 1920, 5f, -5f, 0f, -1.1f, 5.9f)]
     [InlineData(1080, 2160, 7.66f, -5.8f, 70f, -0.15f, 6.6f)]
     [InlineData(1125, 2436, 8.28f, -5.8f, 94.5f, 0.4f, 7.2f)]
+    [InlineData(1080, 2280, 8.28f, -5.8f, 94.5f, 0.4f, 7.2f)]
     public void TheGameFitsTheScreenRatio(int width, int height, float camera, float characterY, float buttonsX, float lineY, float topBorder)
     {
         Play.Load("Game_Scene", width, height);

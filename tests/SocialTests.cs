@@ -15,8 +15,11 @@ public class SocialTests
         Assert.NotNull(Play.Find("LogOutButton"));
         Host.LoadScene("Map_Scene");
         Assert.NotNull(Play.Find("LogOutButton"));
+        new GameObject("LogInItself").AddComponent<BHButtonFacebook>();
+        Assert.Null(Play.Find("LogInItself"));
         Play.Get<BHManageNetwork>("Network").LogOut();
         Assert.NotNull(Play.Find("LogInButton"));
+        Assert.NotNull(Play.Find("LogInItself"));
         Assert.Null(Play.Find("LogOutButton"));
     }
 
