@@ -39,15 +39,15 @@ public class BHSuperWideScript : MonoBehaviour {
 		float meshYAdd = 0;
 
 		//check platform aspect ratio
-		float platform = (float)Screen.height / (float)Screen.width;
+		float aspectRatio = (float)Screen.height / (float)Screen.width;
 		// Rounding to two decimals lets the comparisons below match, e.g. 2436x1125 gives 2.1653,
 		// which rounds to 2.17. A ratio between two layouts takes the taller one's, and one past
 		// 2.17, such as 2400x1080, takes the 2.17 layout.
-		platform = (float)System.Math.Round(platform, 2);
+		aspectRatio = (float)System.Math.Round(aspectRatio, 2);
 
 		// Ratios under 2, such as 1920x1080 at 1.78, use the scene's own layout and only set the
 		// ball creator and main-game values.
-		if(platform < 2f)   //4:3 16:9
+		if(aspectRatio < 2f)   //4:3 16:9
 		{
 			cameraSize = 6.8f;
 			charYAdd = -0f;
@@ -66,7 +66,7 @@ public class BHSuperWideScript : MonoBehaviour {
 			// scene.
 			return;
 		}
-		else if(platform == 2f)  //16:8
+		else if(aspectRatio == 2f)  //16:8
 		{
 			cameraSize = 7.66f;
 			charYAdd = 0.8f;
@@ -82,7 +82,7 @@ public class BHSuperWideScript : MonoBehaviour {
 			BHMainGameScript.Instance.topBorder = 6.6f;
 			BHMainGameScript.Instance.lowerLineAngle = -3f;
 		}
-		else if(platform <= 2.06f)  //16:8.1
+		else if(aspectRatio <= 2.06f)  //16:8.1
 		{
 			cameraSize = 7.88f;
 			charYAdd = 0.8f;
