@@ -100,9 +100,9 @@ public class BHBackButtonScript : MonoBehaviour
       if (SceneManager.GetActiveScene() == SceneManager.GetSceneByName("Game_Scene"))
       {
         // While LightContainer exists, the back key is ignored in this scene.
-        var emojiTutorial = GameObject.Find("LightContainer");
+        var lightContainer = GameObject.Find("LightContainer");
 
-        if (emojiTutorial != null)
+        if (lightContainer != null)
         {
           return;
         }

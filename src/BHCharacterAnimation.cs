@@ -62,10 +62,10 @@ public class BHCharacterAnimation : MonoBehaviour
 		// The aiming line hint only exists on level 1.
 		if (BHMainGameScript.Instance.currentLevel == 1)
 		{
-			GameObject LineEntity = GameObject.Find("Line");
-			if (LineEntity != null)
+			GameObject line = GameObject.Find("Line");
+			if (line != null)
 			{
-				LineEntity.GetComponent<BHLineDrawer>().DisableLineOnThrow();
+				line.GetComponent<BHLineDrawer>().DisableLineOnThrow();
 			}
 		}
 
@@ -81,10 +81,10 @@ public class BHCharacterAnimation : MonoBehaviour
 
         // GameObject.Find only returns active objects, so after the first throw hides the light,
         // later throws find nothing and skip this.
-        GameObject Light = GameObject.Find("LightContainer");
-        if (Light != null)
+        GameObject lightContainer = GameObject.Find("LightContainer");
+        if (lightContainer != null)
         {
-            Light.SetActive(false);
+            lightContainer.SetActive(false);
         }
 
         anim.SetTrigger("Throw");

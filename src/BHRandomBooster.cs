@@ -115,9 +115,9 @@ public class BHRandomBooster : MonoBehaviour {
         if (SceneManager.GetActiveScene() == SceneManager.GetSceneByName("Game_Scene"))
         {
             // While a "LightContainer" object exists, the click does nothing.
-            GameObject advie = GameObject.Find("LightContainer");
+            GameObject lightContainer = GameObject.Find("LightContainer");
 
-            if (advie != null)
+            if (lightContainer != null)
             {
                 return;
             }
