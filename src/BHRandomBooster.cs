@@ -56,7 +56,6 @@ public class BHRandomBooster : MonoBehaviour {
 
         Dictionary<String, int> ids = new Dictionary<String, int>();
 
-        ids = new Dictionary<String, int>();
         // Values are child indices under the first child. Every key returned by
         // CheckAvailablePowerups must appear here, or the lookup throws.
         ids.Add("extra", 0);
@@ -186,7 +185,7 @@ public class BHRandomBooster : MonoBehaviour {
                 GameObject lamps = GameObject.Find("Lamps");
                 // Lamp children 0 to 3 under "Lamps" match GROW, WATER, FIRE and TRIPLE, in that
                 // order.
-                var lampToFill = new BHLampScript();
+                BHLampScript lampToFill = null;
 
                 switch (BHBoostVariables.freePowerup)
                 {
